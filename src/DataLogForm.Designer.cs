@@ -1,0 +1,238 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace NetControlPlus
+{
+    public class DataLogForm : Form
+    {
+        private int subitmActive;
+        private Button btnOK;
+        private Button btnCancel;
+
+        private IContainer components;
+
+        private ListView DataView;
+
+        private TextBox Temp;
+
+        public DataLogForm()
+        {
+            InitializeComponent();
+        }
+
+        private void DataView_MouseClick(object sender, MouseEventArgs e)
+        {
+            var item = DataView.Items[0];
+            subitmActive = 0;
+            for (var i = 1; i < item.SubItems.Count; i++)
+            {
+                if (!item.SubItems[i].Bounds.Contains(e.Location))
+                {
+                    continue;
+                }
+
+                subitmActive = i;
+                break;
+            }
+
+            EditItem();
+        }
+
+        private void EditItem()
+        {
+            var item = DataView.Items[0];
+            Rectangle bounds;
+            var num = 0;
+            if (subitmActive > 0)
+            {
+                bounds = item.SubItems[subitmActive].Bounds;
+                Temp.SetBounds(
+                    bounds.X + DataView.Bounds.X,
+                    bounds.Y + DataView.Bounds.Y,
+                    bounds.Width, bounds.Height);
+            }
+            else
+            {
+                for (var i = 1; i < item.SubItems.Count; i++)
+                {
+                    num += item.SubItems[i].Bounds.Width;
+                }
+
+                bounds = item.SubItems[0].Bounds;
+                bounds.Width -= num;
+                Temp.SetBounds(
+                    bounds.X + DataView.Bounds.X,
+                    bounds.Y + DataView.Bounds.Y,
+                    bounds.Width, bounds.Height);
+            }
+
+            Temp.Text = item.SubItems[subitmActive].Text;
+            Temp.BringToFront();
+            Temp.Visible = true;
+            Temp.Focus();
+        }
+
+        private void DataView_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyValue == 9)
+            {
+                DataView.Items[0].SubItems[subitmActive].Text = Temp.Text;
+                Temp.Text = "";
+                Temp.Visible = false;
+                DataView.Items[0].Selected = false;
+                DataView.Items[0].Focused = false;
+                subitmActive++;
+                if (subitmActive >= DataView.Items[0].SubItems.Count)
+                {
+                    subitmActive = 0;
+                }
+
+                EditItem();
+            }
+        }
+
+        private void Temp_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyValue == 13)
+            {
+                DataView.Items[0].SubItems[subitmActive].Text = Temp.Text;
+                Temp.Text = "";
+                Temp.Visible = false;
+                DataView.Items[0].Selected = false;
+                DataView.Items[0].Focused = false;
+                btnOK.Focus();
+                subitmActive = -1;
+            }
+        }
+
+        private void DataLogForm_ClientSizeChanged(object sender, EventArgs e)
+        {
+            if (DataView.Columns.Count == 0)
+            {
+                return;
+            }
+
+            DataView.Width = ClientSize.Width - 20;
+            DataView.Left = 10;
+            var width = DataView.Width;
+            var num = width / DataView.Columns.Count - 1;
+            DataView.Columns[0].Width = width - (DataView.Columns.Count - 1) * num - DataView.Columns.Count;
+            for (var i = 1; i < DataView.Columns.Count; i++)
+            {
+                DataView.Columns[i].Width = num;
+            }
+
+            if (subitmActive == -1)
+            {
+                return;
+            }
+
+            var item = DataView.Items[0];
+            Rectangle bounds;
+            var num2 = 0;
+            if (subitmActive > 0)
+            {
+                bounds = item.SubItems[subitmActive].Bounds;
+                Temp.SetBounds(
+                    bounds.X + DataView.Bounds.X,
+                    bounds.Y + DataView.Bounds.Y,
+                    bounds.Width, bounds.Height);
+                return;
+            }
+
+            for (var i = 1; i < item.SubItems.Count; i++)
+            {
+                num2 += item.SubItems[i].Bounds.Width;
+            }
+
+            bounds = item.SubItems[0].Bounds;
+            bounds.Width -= num2;
+            Temp.SetBounds(bounds.X + DataView.Bounds.X,
+                bounds.Y + DataView.Bounds.Y, bounds.Width, bounds.Height);
+        }
+
+        private void DataLogForm_Shown(object sender, EventArgs e)
+        {
+            DataLogForm_ClientSizeChanged(null, null);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            btnOK = new Button();
+            btnCancel = new Button();
+            DataView = new ListView();
+            Temp = new TextBox();
+            SuspendLayout();
+            btnOK.DialogResult = DialogResult.OK;
+            btnOK.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
+            btnOK.Location = new Point(110, 96);
+            btnOK.Margin = new Padding(2);
+            btnOK.Name = "btnOK";
+            btnOK.Size = new Size(68, 32);
+            btnOK.TabIndex = 2;
+            btnOK.TabStop = false;
+            btnOK.Text = "OK";
+            btnOK.UseVisualStyleBackColor = true;
+            btnCancel.DialogResult = DialogResult.Cancel;
+            btnCancel.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            btnCancel.Location = new Point(430, 96);
+            btnCancel.Margin = new Padding(2);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new Size(68, 32);
+            btnCancel.TabIndex = 3;
+            btnCancel.Text = "Cancel";
+            btnCancel.UseVisualStyleBackColor = true;
+            DataView.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            DataView.FullRowSelect = true;
+            DataView.HeaderStyle = ColumnHeaderStyle.Nonclickable;
+            DataView.HideSelection = false;
+            DataView.Location = new Point(9, 19);
+            DataView.Margin = new Padding(2);
+            DataView.Name = "DataView";
+            DataView.Size = new Size(648, 65);
+            DataView.TabIndex = 0;
+            DataView.UseCompatibleStateImageBehavior = false;
+            DataView.View = View.Details;
+            DataView.KeyUp += DataView_KeyUp;
+            DataView.MouseClick += DataView_MouseClick;
+            Temp.AcceptsReturn = true;
+            Temp.CausesValidation = false;
+            Temp.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            Temp.Location = new Point(267, 96);
+            Temp.Margin = new Padding(2);
+            Temp.Name = "Temp";
+            Temp.Size = new Size(76, 26);
+            Temp.TabIndex = 4;
+            Temp.TabStop = false;
+            Temp.Visible = false;
+            Temp.KeyDown += Temp_KeyDown;
+            AutoScaleDimensions = new SizeF(6f, 13f);
+            AutoScaleMode = AutoScaleMode.Font;
+            CancelButton = btnCancel;
+            ClientSize = new Size(665, 138);
+            Controls.Add(Temp);
+            Controls.Add(DataView);
+            Controls.Add(btnCancel);
+            Controls.Add(btnOK);
+            Margin = new Padding(2);
+            Name = "DataLogForm";
+            Text = "Edit Database Entry";
+            Shown += DataLogForm_Shown;
+            ClientSizeChanged += DataLogForm_ClientSizeChanged;
+            ResumeLayout(false);
+            PerformLayout();
+        }
+    }
+}
