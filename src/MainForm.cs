@@ -35,6 +35,7 @@ namespace NetControlPlus {
 		private Size PrefSize = new Size(820, 550);
 		private Point PrefLocation = new Point(100, 100);
 		private bool UseOnTop = false;
+		private bool PreferencesLoaded = false;
 
 		private string RootPath = "HKEY_CURRENT_USER\\SOFTWARE\\ZALMETRO\\NetControlPlus";
 
@@ -105,6 +106,8 @@ namespace NetControlPlus {
 					SlashZeroMenu.Checked = UseSlashZero;
 					AutoAddMenu.Checked = AutoAdd;
 					PreferencesMultipleMenu.Checked = UseMultipleCheckins;
+					OnTopMenu.Checked = UseOnTop;
+					TopMost = UseOnTop;
 
 					// Setting Size and Location here raises the resize and move handlers, which
 					// write the preferences back.
@@ -346,7 +349,7 @@ namespace NetControlPlus {
 		private void FileEditRegulars_Click(object sender, EventArgs e) {
 			ProcessStartInfo startInfo = new ProcessStartInfo() {
 				FileName = EditorPath,
-				WorkingDirectory = @".\",
+				WorkingDirectory = Environment.CurrentDirectory,
 				Arguments = "\"" + RegularsFile + "\""
 			};
 			Process.Start(startInfo);
@@ -872,7 +875,9 @@ namespace NetControlPlus {
 		}
 
 		private void MainForm_LocationChanged(object sender, EventArgs e) {
-			if (!Visible)
+			// Mono moves the form while it is already visible, before Shown has loaded the stored
+			// preferences, which this move would otherwise overwrite with the defaults.
+			if (!Visible || !PreferencesLoaded)
 				return;
 			PrefLocation = Location;
 			WritePreferences();
@@ -884,6 +889,7 @@ namespace NetControlPlus {
 		/// </summary>
 		private void MainForm_Shown(object sender, EventArgs e) {
 			LoadPreferences();
+			PreferencesLoaded = true;
 			Location = PrefLocation;
 			Size = PrefSize;
 			MainForm_ClientSizeChanged(null, null);
