@@ -109,8 +109,8 @@ namespace NetControlPlus {
 					OnTopMenu.Checked = UseOnTop;
 					TopMost = UseOnTop;
 
-					// Setting Size and Location here raises the resize and move handlers, which
-					// write the preferences back.
+					// Setting Size and Location here raises the resize and move handlers; the
+					// preferences are written back once MainForm_Shown has marked them loaded.
 					this.Size = new Size(PrefSize.Width, PrefSize.Height);
 					this.Location = new Point(PrefLocation.X, PrefLocation.Y);
 				}
@@ -868,9 +868,9 @@ namespace NetControlPlus {
 			ResumeLayout(true);
 
 			PrefSize = Size;
-			// Preferences are written only once the form is visible, so layout during startup does
-			// not overwrite stored values.
-			if (Visible)
+			// Preferences are written only once the form is visible and they are loaded, so layout
+			// during startup does not overwrite stored values.
+			if (Visible && PreferencesLoaded)
 				WritePreferences();
 		}
 
