@@ -106,9 +106,9 @@ namespace NetControlPlus
             }
             else
             {
-                // A slashed zero is handled above, so this substring holds only ASCII digits, e.g.
-                // "K7ABC" gives Prefix "K", Area 7, Suffix "ABC".
-                Area = int.Parse(Call.Substring(num, num2 - num));
+                // A run starting with a slashed zero is handled above and a later one reads as 0,
+                // e.g. "K7ABC" gives Prefix "K", Area 7, Suffix "ABC", and "K1ØABC" gives Area 10.
+                Area = int.Parse(Call.Substring(num, num2 - num).Replace('Ø', '0'));
             }
 
             Suffix = Call.Substring(num2);
@@ -139,34 +139,33 @@ namespace NetControlPlus
                     }
                 }
 
-                if (num < 0)
+                // With no digit in the suffix, as in "VE3AAA/P", the area stays.
+                if (num >= 0)
                 {
-                    return;
-                }
+                    string s;
+                    if (num2 < 0)
+                    {
+                        s = Suffix.Substring(num);
+                    }
+                    else
+                    {
+                        s = Suffix.Substring(num, num2 - num);
+                    }
 
-                string s;
-                if (num2 < 0)
-                {
-                    s = Suffix.Substring(num);
-                }
-                else
-                {
-                    s = Suffix.Substring(num, num2 - num);
-                }
-
-                if (s == MainForm.SlashZero)
-                {
-                    Area = 0;
-                }
-                else
-                {
-                    Area = int.Parse(s);
+                    if (s == MainForm.SlashZero)
+                    {
+                        Area = 0;
+                    }
+                    else
+                    {
+                        Area = int.Parse(s.Replace(MainForm.SlashZero, "0"));
+                    }
                 }
             }
 
-            // Prefixes starting with A, K, N or W keep Country 0 and sort first; every other
-            // prefix gets Country 1.
-            if (!"AKNW".Contains(Prefix.Substring(0, 1)))
+            // Calls starting with A, K, N or W keep Country 0 and sort first; every other call,
+            // one starting with a digit too, gets Country 1.
+            if (!"AKNW".Contains(Call.Substring(0, 1)))
             {
                 Country = 1;
             }
@@ -204,9 +203,7 @@ namespace NetControlPlus
                 return 1;
             }
 
-            // Equal suffixes return -1 here, so this never returns 0 and two identical calls do
-            // not compare as equal.
-            if (other.Suffix.CompareTo(Suffix) >= 0)
+            if (other.Suffix.CompareTo(Suffix) > 0)
             {
                 return -1;
             }

@@ -8,10 +8,12 @@ namespace NetControlPlus.Tests {
 	public class RuleTests {
 		[Fact]
 		public void CallsSortByCountryAreaPrefixAndSuffix() {
-			string[] calls = { "VE3AAA", "W1XYZ/4", "N2XX", "W1ABC", "K1ABC", "W1AB/Ø", "KØAA", "K1ABB" };
+			string[] calls = { "VE3AAA/P", "VE3AAA", "W1XYZ/4", "2E0ABC", "N2XX", "W1ABC", "K1ØAB/1Ø", "K1ABC", "W1AB/Ø", "KØAA", "K1ABB" };
 			List<SplitCall> sorted = calls.Select(c => new SplitCall(c, "", "")).ToList();
 			sorted.Sort();
-			Assert.Equal(new[] { "KØAA", "W1AB/Ø", "K1ABB", "K1ABC", "W1ABC", "N2XX", "W1XYZ/4", "VE3AAA" }, sorted.Select(s => s.Call));
+			Assert.Equal(new[] { "KØAA", "W1AB/Ø", "K1ABB", "K1ABC", "W1ABC", "N2XX", "W1XYZ/4", "K1ØAB/1Ø", "2E0ABC", "VE3AAA", "VE3AAA/P" },
+					sorted.Select(s => s.Call));
+			Assert.Equal(0, sorted[0].CompareTo(new SplitCall("KØAA", "", "")));
 		}
 
 		[Fact]
