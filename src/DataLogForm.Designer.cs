@@ -78,7 +78,13 @@ namespace NetControlPlus
         {
             if (e.KeyValue == 9)
             {
-                DataView.Items[0].SubItems[subitmActive].Text = Temp.Text;
+                // Only an open edit is written back; after Enter or before any edit, Tab starts
+                // one in the next column.
+                if (Temp.Visible)
+                {
+                    DataView.Items[0].SubItems[subitmActive].Text = Temp.Text;
+                }
+
                 Temp.Text = "";
                 Temp.Visible = false;
                 DataView.Items[0].Selected = false;

@@ -733,7 +733,7 @@ namespace NetControlPlus {
 
 				temp = newrws.ElementAt(i);
 
-				if (delItem == temp.Cells.ElementAt(0).Value.ToString())
+				if (temp.Cells.ElementAt(0) != null && delItem == temp.Cells.ElementAt(0).Value.ToString())
 				{
 
 					for (int r = 1; r < itemValues.Length; r++) { 
@@ -761,7 +761,7 @@ namespace NetControlPlus {
 					var newstring = new string[itemValues.Length];
 					temp = newrws.ElementAt(i);
 
-					if (delItem == temp.Cells.ElementAt(0).Value.ToString()) {
+					if (temp.Cells.ElementAt(0) != null && delItem == temp.Cells.ElementAt(0).Value.ToString()) {
 						createnew = false;
 
 						for (int x = 0; x < itemValues.Length; x++) {

@@ -198,11 +198,28 @@ namespace NetControlPlus.Tests {
 			using (Net n = new Net("W1ABC,Bob")) {
 				foreach (string file in new[] { "template.xlsx", "NetControlPlus.xlsx" })
 					File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), file);
+				using (XLWorkbook book = new XLWorkbook("NetControlPlus.xlsx")) {
+					book.Worksheet(1).Cell(2, 2).SetValue("No call");
+					book.Save();
+				}
 				n.Type("w1a");
 				Assert.Equal("", EditEntry(n, "Bobby", "OK"));
-				Assert.Equal(new[] { "Call|Name|Notes", "W1ABC|Bobby|" }, Sheet());
-				Assert.Equal("Bobby", EditEntry(n, "Robert", "OK"));
-				Assert.Equal(new[] { "Call|Name|Notes", "W1ABC|Robert|" }, Sheet());
+				Assert.Equal(new[] { "Call|Name|Notes", "|No call|", "W1ABC|Bobby|" }, Sheet());
+
+				// By keyboard: Tab opens the Name, Enter closes it, and a second Tab opens the Call.
+				string shown = null;
+				Net.Answer("DataLogForm", f => {
+					Control view = f.Controls.Find("DataView", true)[0], temp = f.Controls.Find("Temp", true)[0];
+					Net.Raise(view, "OnKeyUp", new KeyEventArgs(Keys.Tab));
+					shown = temp.Text;
+					temp.Text = "Robert";
+					Net.Raise(temp, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+					Net.Raise(view, "OnKeyUp", new KeyEventArgs(Keys.Tab));
+					Net.Press(f, "OK");
+				});
+				n.Click(0, 0, MouseButtons.Left, 2);
+				Assert.Equal("Bobby", shown);
+				Assert.Equal(new[] { "Call|Name|Notes", "|No call|", "W1ABC|Robert|" }, Sheet());
 				byte[] saved = File.ReadAllBytes("NetControlPlus.xlsx");
 				EditEntry(n, "Rob", "Cancel");
 				Assert.Equal(saved, File.ReadAllBytes("NetControlPlus.xlsx"));
