@@ -51,7 +51,7 @@ namespace NetControlPlus {
 			// editor used for the preamble and regulars.
 			if (File.Exists("Editor.txt")) {
 				string[] ss = File.ReadAllLines("Editor.txt");
-				if (File.Exists(ss[0]))
+				if (ss.Length > 0 && File.Exists(ss[0]))
 					EditorPath = ss[0];
 			}
 		}
@@ -327,9 +327,9 @@ namespace NetControlPlus {
 					sw.WriteLine(status + li.SubItems[0].Text + ";" + li.SubItems[1].Text
 							+ ";" + li.SubItems[2].Text + ";" + li.SubItems[3].Text);
 				}
-				// An access-denied error leaves the log unsaved without telling the user.
 				sw.Close();
 			} catch (UnauthorizedAccessException) {
+				MessageBox.Show("Log not saved: " + LogName);
 			}
 		}
 
@@ -655,6 +655,7 @@ namespace NetControlPlus {
 		private void InOutMenu_Click(object sender, EventArgs e) {
 			ActiveItem.BackColor = Color.Yellow;
 			SetCheckinCount();
+			SaveLog();
 			ActiveItem = null;
 			CallEntry.Focus();
 		}
@@ -662,6 +663,7 @@ namespace NetControlPlus {
 		private void DeleteEntryMenu_Click(object sender, EventArgs e) {
 			CheckinsList.Items.Remove(ActiveItem);
 			SetCheckinCount();
+			SaveLog();
 			ActiveItem = null;
 			CallEntry.Focus();
 		}
@@ -811,7 +813,7 @@ namespace NetControlPlus {
 				item.BackColor = SystemColors.Window;
 			else
 				item.BackColor = Color.LightSalmon;
-
+			SaveLog();
 		}
 
 		//
@@ -858,9 +860,9 @@ namespace NetControlPlus {
 			CheckinsList.Columns[2].Width = (CheckinsList.Width - CheckinsList.Columns[0].Width - CheckinsList.Columns[1].Width) / 2 - 1;
 			CheckinsList.Columns[3].Width = CheckinsList.Columns[2].Width - 1;
 
-			// Keeps an open inline editor over the Temporary Notes cell.
-			if (ActiveItem != null) {
-				Rectangle bounds = ActiveItem.SubItems[3].Bounds;
+			// Keeps an open inline editor over the cell it edits.
+			if (ActiveItem != null && ActiveSubItem >= 0) {
+				Rectangle bounds = ActiveItem.SubItems[ActiveSubItem].Bounds;
 				Temp.Bounds = bounds;
 				Temp.Left = bounds.Left + CheckinsList.Left;
 				Temp.Top = bounds.Top + CheckinsList.Top;
@@ -939,6 +941,7 @@ namespace NetControlPlus {
 		private void EchoLinkMenu_Click(object sender, EventArgs e) {
 			ActiveItem.BackColor = Color.LightGreen;
 			SetCheckinCount();
+			SaveLog();
 			ActiveItem = null;
 			CallEntry.Focus();
 		}
