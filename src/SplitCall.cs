@@ -50,40 +50,40 @@ namespace NetControlPlus
             set;
         }
 
-        public SplitCall(string c, string n, string p)
+        public SplitCall(string call, string name, string notes)
         {
-            Call = c;
-            Name = n;
-            Notes = p;
+            Call = call;
+            Name = name;
+            Notes = notes;
             Country = 0;
-            var num = -1;
-            var num2 = -1;
+            var digitStart = -1;
+            var digitEnd = -1;
             var k = -1;
-            // Finds the first run of digits: num is its start, num2 the first non-digit after it.
+            // Finds the first run of digits and the first non-digit after it.
             // 'Ø' counts as a digit so a slashed zero still marks the area.
-            while (num2 < 0 && k < Call.Length - 1)
+            while (digitEnd < 0 && k < Call.Length - 1)
             {
                 k++;
                 if ((Call[k] >= '0' && Call[k] <= '9') || Call[k] == 'Ø')
                 {
-                    if (num < 0)
+                    if (digitStart < 0)
                     {
-                        num = k;
+                        digitStart = k;
                     }
                 }
 
                 if (Call[k] < '0' || Call[k] > '9')
                 {
-                    if (Call[k] != 'Ø' && num >= 0)
+                    if (Call[k] != 'Ø' && digitStart >= 0)
                     {
-                        num2 = k;
+                        digitEnd = k;
                     }
                 }
             }
 
             // No digit at all: the whole call becomes the prefix and Area 10 sorts it after areas
             // 0 to 9.
-            if (num < 0)
+            if (digitStart < 0)
             {
                 Prefix = Call;
                 Area = 10;
@@ -91,16 +91,16 @@ namespace NetControlPlus
                 return;
             }
 
-            if (num2 < 0)
+            if (digitEnd < 0)
             {
-                Prefix = Call.Substring(0, num);
+                Prefix = Call.Substring(0, digitStart);
                 Area = 10;
                 Suffix = "";
                 return;
             }
 
-            Prefix = Call.Substring(0, num);
-            if (Call[num] == 'Ø')
+            Prefix = Call.Substring(0, digitStart);
+            if (Call[digitStart] == 'Ø')
             {
                 Area = 0;
             }
@@ -108,57 +108,57 @@ namespace NetControlPlus
             {
                 // A run starting with a slashed zero is handled above and a later one reads as 0,
                 // e.g. "K7ABC" gives Prefix "K", Area 7, Suffix "ABC", and "K1ØABC" gives Area 10.
-                Area = int.Parse(Call.Substring(num, num2 - num).Replace('Ø', '0'));
+                Area = int.Parse(Call.Substring(digitStart, digitEnd - digitStart).Replace('Ø', '0'));
             }
 
-            Suffix = Call.Substring(num2);
+            Suffix = Call.Substring(digitEnd);
             // A "/" in the suffix means a portable area, so the first digit run after it replaces
             // Area, e.g. "W1ABC/4" gives Area 4.
             if (Suffix.LastIndexOf("/") >= 0)
             {
-                num = -1;
-                num2 = -1;
+                digitStart = -1;
+                digitEnd = -1;
                 k = -1;
-                while (num2 < 0 && k < Suffix.Length - 1)
+                while (digitEnd < 0 && k < Suffix.Length - 1)
                 {
                     k++;
                     if ((Suffix[k] >= '0' && Suffix[k] <= '9') || Suffix[k] == 'Ø')
                     {
-                        if (num < 0)
+                        if (digitStart < 0)
                         {
-                            num = k;
+                            digitStart = k;
                         }
                     }
 
                     if (Suffix[k] < '0' || Suffix[k] > '9')
                     {
-                        if (Suffix[k] != 'Ø' && num >= 0)
+                        if (Suffix[k] != 'Ø' && digitStart >= 0)
                         {
-                            num2 = k;
+                            digitEnd = k;
                         }
                     }
                 }
 
                 // With no digit in the suffix, as in "VE3AAA/P", the area stays.
-                if (num >= 0)
+                if (digitStart >= 0)
                 {
-                    string s;
-                    if (num2 < 0)
+                    string area;
+                    if (digitEnd < 0)
                     {
-                        s = Suffix.Substring(num);
+                        area = Suffix.Substring(digitStart);
                     }
                     else
                     {
-                        s = Suffix.Substring(num, num2 - num);
+                        area = Suffix.Substring(digitStart, digitEnd - digitStart);
                     }
 
-                    if (s == MainForm.SlashZero)
+                    if (area == MainForm.SlashZero)
                     {
                         Area = 0;
                     }
                     else
                     {
-                        Area = int.Parse(s.Replace(MainForm.SlashZero, "0"));
+                        Area = int.Parse(area.Replace(MainForm.SlashZero, "0"));
                     }
                 }
             }
@@ -217,13 +217,13 @@ namespace NetControlPlus
         }
 
         /// <summary>
-        /// When flag is set, every '0' in the call is replaced by MainForm.SlashZero before the
-        /// line is written.
+        /// When useSlashZero is set, every '0' in the call is replaced by MainForm.SlashZero before
+        /// the line is written.
         /// </summary>
-        public byte[] MakeEntry(bool flag)
+        public byte[] MakeEntry(bool useSlashZero)
         {
             string text;
-            if (flag)
+            if (useSlashZero)
             {
                 text = Call.Replace("0", MainForm.SlashZero) + "," + Name + "," + Notes + Environment.NewLine;
             }
@@ -233,13 +233,13 @@ namespace NetControlPlus
             }
 
             // Each char is cast to a single byte, so only characters below 256 survive unchanged.
-            var array = new byte[text.Length];
+            var bytes = new byte[text.Length];
             for (var i = 0; i < text.Length; i++)
             {
-                array[i] = (byte) text[i];
+                bytes[i] = (byte) text[i];
             }
 
-            return array;
+            return bytes;
         }
     }
 }
