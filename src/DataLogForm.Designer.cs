@@ -7,7 +7,7 @@ namespace NetControlPlus
 {
     public class DataLogForm : Form
     {
-        private int subitmActive;
+        private int ActiveSubItem;
         private Button btnOK;
         private Button btnCancel;
 
@@ -25,7 +25,7 @@ namespace NetControlPlus
         private void DataView_MouseClick(object sender, MouseEventArgs e)
         {
             var item = DataView.Items[0];
-            subitmActive = 0;
+            ActiveSubItem = 0;
             for (var i = 1; i < item.SubItems.Count; i++)
             {
                 if (!item.SubItems[i].Bounds.Contains(e.Location))
@@ -33,7 +33,7 @@ namespace NetControlPlus
                     continue;
                 }
 
-                subitmActive = i;
+                ActiveSubItem = i;
                 break;
             }
 
@@ -44,10 +44,10 @@ namespace NetControlPlus
         {
             var item = DataView.Items[0];
             Rectangle bounds;
-            var num = 0;
-            if (subitmActive > 0)
+            var otherWidths = 0;
+            if (ActiveSubItem > 0)
             {
-                bounds = item.SubItems[subitmActive].Bounds;
+                bounds = item.SubItems[ActiveSubItem].Bounds;
                 Temp.SetBounds(
                     bounds.X + DataView.Bounds.X,
                     bounds.Y + DataView.Bounds.Y,
@@ -57,18 +57,18 @@ namespace NetControlPlus
             {
                 for (var i = 1; i < item.SubItems.Count; i++)
                 {
-                    num += item.SubItems[i].Bounds.Width;
+                    otherWidths += item.SubItems[i].Bounds.Width;
                 }
 
                 bounds = item.SubItems[0].Bounds;
-                bounds.Width -= num;
+                bounds.Width -= otherWidths;
                 Temp.SetBounds(
                     bounds.X + DataView.Bounds.X,
                     bounds.Y + DataView.Bounds.Y,
                     bounds.Width, bounds.Height);
             }
 
-            Temp.Text = item.SubItems[subitmActive].Text;
+            Temp.Text = item.SubItems[ActiveSubItem].Text;
             Temp.BringToFront();
             Temp.Visible = true;
             Temp.Focus();
@@ -76,23 +76,23 @@ namespace NetControlPlus
 
         private void DataView_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 9)
+            if (e.KeyCode == Keys.Tab)
             {
                 // Only an open edit is written back; after Enter or before any edit, Tab starts
                 // one in the next column.
                 if (Temp.Visible)
                 {
-                    DataView.Items[0].SubItems[subitmActive].Text = Temp.Text;
+                    DataView.Items[0].SubItems[ActiveSubItem].Text = Temp.Text;
                 }
 
                 Temp.Text = "";
                 Temp.Visible = false;
                 DataView.Items[0].Selected = false;
                 DataView.Items[0].Focused = false;
-                subitmActive++;
-                if (subitmActive >= DataView.Items[0].SubItems.Count)
+                ActiveSubItem++;
+                if (ActiveSubItem >= DataView.Items[0].SubItems.Count)
                 {
-                    subitmActive = 0;
+                    ActiveSubItem = 0;
                 }
 
                 EditItem();
@@ -101,15 +101,15 @@ namespace NetControlPlus
 
         private void Temp_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyCode == Keys.Enter)
             {
-                DataView.Items[0].SubItems[subitmActive].Text = Temp.Text;
+                DataView.Items[0].SubItems[ActiveSubItem].Text = Temp.Text;
                 Temp.Text = "";
                 Temp.Visible = false;
                 DataView.Items[0].Selected = false;
                 DataView.Items[0].Focused = false;
                 btnOK.Focus();
-                subitmActive = -1;
+                ActiveSubItem = -1;
             }
         }
 
@@ -123,24 +123,24 @@ namespace NetControlPlus
             DataView.Width = ClientSize.Width - 20;
             DataView.Left = 10;
             var width = DataView.Width;
-            var num = width / DataView.Columns.Count - 1;
-            DataView.Columns[0].Width = width - (DataView.Columns.Count - 1) * num - DataView.Columns.Count;
+            var columnWidth = width / DataView.Columns.Count - 1;
+            DataView.Columns[0].Width = width - (DataView.Columns.Count - 1) * columnWidth - DataView.Columns.Count;
             for (var i = 1; i < DataView.Columns.Count; i++)
             {
-                DataView.Columns[i].Width = num;
+                DataView.Columns[i].Width = columnWidth;
             }
 
-            if (subitmActive == -1)
+            if (ActiveSubItem == -1)
             {
                 return;
             }
 
             var item = DataView.Items[0];
             Rectangle bounds;
-            var num2 = 0;
-            if (subitmActive > 0)
+            var otherWidths = 0;
+            if (ActiveSubItem > 0)
             {
-                bounds = item.SubItems[subitmActive].Bounds;
+                bounds = item.SubItems[ActiveSubItem].Bounds;
                 Temp.SetBounds(
                     bounds.X + DataView.Bounds.X,
                     bounds.Y + DataView.Bounds.Y,
@@ -150,11 +150,11 @@ namespace NetControlPlus
 
             for (var i = 1; i < item.SubItems.Count; i++)
             {
-                num2 += item.SubItems[i].Bounds.Width;
+                otherWidths += item.SubItems[i].Bounds.Width;
             }
 
             bounds = item.SubItems[0].Bounds;
-            bounds.Width -= num2;
+            bounds.Width -= otherWidths;
             Temp.SetBounds(bounds.X + DataView.Bounds.X,
                 bounds.Y + DataView.Bounds.Y, bounds.Width, bounds.Height);
         }
