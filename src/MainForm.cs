@@ -247,14 +247,14 @@ namespace NetControlPlus {
 					bkColor = SystemColors.Window;
 				string txt = lines[ii].Substring(1);
 				ndx = txt.IndexOf(";");
-				string str2 = txt.Substring(ndx + 1);
+				string nameAndNotes = txt.Substring(ndx + 1);
 				string c1 = txt.Substring(0, ndx);
-				ndx = str2.IndexOf(";");
-				string note3 = str2.Substring(ndx + 1);
-				string c2 = str2.Substring(0, ndx);
-				ndx = note3.IndexOf(";");
-				string c4 = note3.Substring(ndx + 1);
-				string c3 = note3.Substring(0, ndx);
+				ndx = nameAndNotes.IndexOf(";");
+				string notes = nameAndNotes.Substring(ndx + 1);
+				string c2 = nameAndNotes.Substring(0, ndx);
+				ndx = notes.IndexOf(";");
+				string c4 = notes.Substring(ndx + 1);
+				string c3 = notes.Substring(0, ndx);
 				CheckinsList.Items.Add(new ListViewItem(new string[] { c1, c2, c3, c4 }));
 				CheckinsList.Items[CheckinsList.Items.Count - 1].BackColor = bkColor;
 				SetCheckinCount();
@@ -288,7 +288,7 @@ namespace NetControlPlus {
 		//
 
 		private void SetCheckinCount() {
-			int key = CheckinsList.Items.Count;
+			int total = CheckinsList.Items.Count;
 			int inOut = 0;
 			int echolink = 0;
 			List<string> checkins = new List<string>();
@@ -301,12 +301,12 @@ namespace NetControlPlus {
 			for (int ndx = 0; ndx < CheckinsList.Items.Count; ndx++) {
 				if (CheckinsList.Items[ndx].BackColor == Color.Yellow)
 					inOut++;
-				if (CheckinsList.Items[ndx].BackColor == ((Color)(System.Drawing.Color.LightGreen)))
+				if (CheckinsList.Items[ndx].BackColor == Color.LightGreen)
 					echolink++;
 			}
 
 			CheckinCount.Text = "Checkin Count: " + count.ToString()
-					+ "    Rechecks: " + (key - count).ToString()
+					+ "    Rechecks: " + (total - count).ToString()
 					+ "    In/Out: " + inOut.ToString()
 					+ "    EchoLink: " + echolink.ToString();
 		}
@@ -411,9 +411,9 @@ namespace NetControlPlus {
 				return;
 
 			// New check-ins start salmon, the unmarked state that a click toggles.
-			CheckinsList.Items.Add(new ListViewItem(new string[] { CallList[ndx].ToString()
-					, NameList[ndx].ToString()
-					, PermNotesList[ndx].ToString(), "" }));
+			CheckinsList.Items.Add(new ListViewItem(new string[] { CallList[ndx]
+					, NameList[ndx]
+					, PermNotesList[ndx], "" }));
 			CheckinsList.Items[CheckinsList.Items.Count - 1].BackColor = Color.LightSalmon;
 
 			CallEntry.Text = "";
@@ -527,7 +527,7 @@ namespace NetControlPlus {
 		private void CallEntry_KeyUp(object sender, KeyEventArgs e) {
 			// Enter key. With several suggestions, Enter adds only when the text has a space (call
 			// plus name); with none, the typed text is added as is.
-			if (e.KeyValue == 13) {
+			if (e.KeyCode == Keys.Enter) {
 				if (RegularsList.Items.Count > 1) {
 					if (CallEntry.Text.Contains(" "))
 						AddCheckin(CallEntry.Text);
@@ -542,7 +542,7 @@ namespace NetControlPlus {
 							int ndx = str.IndexOf(" ");
 							if (ndx > 0)
 								str = str.Substring(0, ndx);
-							if (str == CallList[ii].ToString()) {
+							if (str == CallList[ii]) {
 								AddCheckin(ii);
 								return;
 							}
@@ -558,7 +558,7 @@ namespace NetControlPlus {
 			RegularsList.Items.Clear();
 			// Input is upper-cased and cut to its first word. Calls are matched as stored, and
 			// names are upper-cased before matching when names are in use.
-			string str = call.Trim().ToUpper(); ;
+			string str = call.Trim().ToUpper();
 			// Empty input restores the full regulars list.
 			if (str.Length == 0) {
 				CallList.Clear();
@@ -627,11 +627,10 @@ namespace NetControlPlus {
 		}
 
 		private void SetupEdit() {
-			ListView myList = CheckinsList;
 			Rectangle bounds = ActiveItem.SubItems[ActiveSubItem].Bounds;
 			Temp.Bounds = bounds;
-			Temp.Left = bounds.Left + myList.Left;
-			Temp.Top = bounds.Top + myList.Top;
+			Temp.Left = bounds.Left + CheckinsList.Left;
+			Temp.Top = bounds.Top + CheckinsList.Top;
 			Temp.Text = ActiveItem.SubItems[ActiveSubItem].Text;
 			Temp.BringToFront();
 			Temp.Visible = true;
@@ -701,7 +700,7 @@ namespace NetControlPlus {
 
 			ListView list = (ListView)sender;
 			ListViewItem item = list.Items[list.FocusedItem.Index];
-			string delItem = item.Text;
+			string callsign = item.Text;
 
 			FE = new FastExcel.FastExcel(NCPfile, true);
 			IEnumerable<FastExcel.Row> rws = FE.Read(1).Rows;
@@ -725,7 +724,7 @@ namespace NetControlPlus {
 
 			// The row defaults to the call with blank fields when the call is not in the sheet.
 			itemValues = new string[DataView.Columns.Count];
-			itemValues[0] = delItem; //where delItem = callsign/operator  ***set through event handler***
+			itemValues[0] = callsign;
 
 			for (int b = 1; b < itemValues.Length; b++)
 				itemValues[b] = "";
@@ -735,7 +734,7 @@ namespace NetControlPlus {
 
 				temp = newrws.ElementAt(i);
 
-				if (temp.Cells.ElementAt(0) != null && delItem == temp.Cells.ElementAt(0).Value.ToString())
+				if (temp.Cells.ElementAt(0) != null && callsign == temp.Cells.ElementAt(0).Value.ToString())
 				{
 
 					for (int r = 1; r < itemValues.Length; r++) { 
@@ -763,7 +762,7 @@ namespace NetControlPlus {
 					var newstring = new string[itemValues.Length];
 					temp = newrws.ElementAt(i);
 
-					if (temp.Cells.ElementAt(0) != null && delItem == temp.Cells.ElementAt(0).Value.ToString()) {
+					if (temp.Cells.ElementAt(0) != null && callsign == temp.Cells.ElementAt(0).Value.ToString()) {
 						createnew = false;
 
 						for (int x = 0; x < itemValues.Length; x++) {
@@ -822,7 +821,7 @@ namespace NetControlPlus {
 
 		private void Temp_KeyUp(object sender, KeyEventArgs e) {
 			// Enter moves focus away, which raises Leave to commit the edit.
-			if (e.KeyValue == 13) {
+			if (e.KeyCode == Keys.Enter) {
 				ActiveItem.Selected = false;
 				ActiveItem.Focused = false;
 				CallEntry.Focus();
