@@ -152,14 +152,7 @@ namespace NetControlPlus
                         area = Suffix.Substring(digitStart, digitEnd - digitStart);
                     }
 
-                    if (area == MainForm.SlashZero)
-                    {
-                        Area = 0;
-                    }
-                    else
-                    {
-                        Area = int.Parse(area.Replace(MainForm.SlashZero, "0"));
-                    }
+                    Area = int.Parse(area.Replace(MainForm.SlashZero, "0"));
                 }
             }
 
